@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
-public class AiCAr : MonoBehaviour
+public class AiCar : MonoBehaviour
 {
 
   private float SensorLenth = 5f, SensorStartPoint, FrontSrightSideDistace;
@@ -253,16 +253,14 @@ public class AiCAr : MonoBehaviour
 
   IEnumerator CheckCollisionAndDestroy(GameObject obj)
   {
-    // The random delay lets the car be destroyed slightly after impact; it is skipped if the
-    // obstacle is gone.
+    // The random delay lets the car be destroyed slightly after impact, even when the obstacle it
+    // hit has gone first, so both cars of a crash go.
     yield return new WaitForSeconds(Random.Range(0.1f, 0.5f));
 
-    if (obj != null) {
-      // The car must be parented under an ObstacleManager, and it leaves that list before
-      // destruction.
-      gameObject.transform.parent.GetComponent<ObstacleManager>().Vehiclelist.Remove(gameObject);
-      Destroy(gameObject);
-    }
+    // The car must be parented under an ObstacleManager, and it leaves that list before
+    // destruction.
+    gameObject.transform.parent.GetComponent<ObstacleManager>().Vehiclelist.Remove(gameObject);
+    Destroy(gameObject);
   }
 
 
