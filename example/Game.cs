@@ -60,7 +60,7 @@ public class Game
 		Console.WriteLine(Status());
 	}
 
-	/// <summary>As the engine's UI does, the press comes in a frame after the screen has started.</summary>
+	/// <summary>As the engine's UI does, the press comes in a frame after the screen has started, after Update.</summary>
 	void Click(string name)
 	{
 		Frames(1);
@@ -71,7 +71,7 @@ public class Game
 			Console.WriteLine($"no button {name} on the screen");
 			return;
 		}
-		screen.SendMessage("OnButtonClick", button);
+		Engine.Frame(() => screen.SendMessage("OnButtonClick", button));
 		Frames(1);
 	}
 
@@ -166,7 +166,7 @@ public class Game
 			status += $"\ncar: speed {car.GetComponent<Carmove>()._fCarSpeed:0.0} at {car.transform.position}";
 		var body = GameObject.Find("Player1(Clone)/Body") ?? GameObject.Find("CarStand(Clone)/Model/ShowCar/Body") ?? GameObject.Find("MenuBackground(Clone)/MenuCar/Body");
 		if (body != null)
-			status += "\npaint: " + body.GetComponent<Renderer>().sharedMaterials[0].mainTexture?.name;
+			status += "\npaint: " + (body.GetComponent<Renderer>().sharedMaterials[0].mainTexture?.name ?? "none");
 		return status;
 	}
 }

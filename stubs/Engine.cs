@@ -209,8 +209,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs one frame of the player loop.</summary>
-		public static void Frame()
+		/// <summary>Runs one frame of the player loop; the host's UI events, if any, come after Update.</summary>
+		public static void Frame(Action uiEvents = null)
 		{
 			frameCount++;
 			Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
@@ -234,6 +234,7 @@ namespace UnityEngine
 					rb.transform.position += rb.velocity * Time.deltaTime;
 			Physics.Step();
 			Broadcast("Update");
+			uiEvents?.Invoke();
 			foreach (var co in coroutines.ToArray())
 				if (co.resumeFrame <= frameCount && co.wakeAt <= time + 1e-6 && !Advance(co))
 					coroutines.Remove(co);

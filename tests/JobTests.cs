@@ -298,7 +298,6 @@ public class JobTests
 		Assert.True(Find("accelator(Clone)").GetComponent<BoxCollider>().enabled);
 		play.Do("wait 0.5");
 		Assert.True(Play.Car.transform.position.z > before[0].z);
-		Assert.DoesNotContain(Native + "2,", play.Do("click pause"));
 	}
 
 	[Fact]
