@@ -164,7 +164,7 @@ public class Game
 		var car = Car;
 		if (car != null)
 			status += $"\ncar: speed {car.GetComponent<Carmove>()._fCarSpeed:0.0} at {car.transform.position}";
-		var body = GameObject.Find("Player1(Clone)/Body") ?? GameObject.Find("CarStand(Clone)/Model/ShowCar/Body") ?? GameObject.Find("MenuBackground(Clone)/MenuCar/Body");
+		var body = GameObject.Find("CarStand(Clone)/Model/ShowCar/Body") ?? GameObject.Find("Player1(Clone)/Body") ?? GameObject.Find("MenuBackground(Clone)/MenuCar/Body");
 		if (body != null)
 			status += "\npaint: " + (body.GetComponent<Renderer>().sharedMaterials[0].mainTexture?.name ?? "none");
 		return status;

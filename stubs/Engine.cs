@@ -18,7 +18,7 @@ namespace UnityEngine
 		static string pendingScene;
 		internal static bool building;
 		internal static double time;
-		public static int frameCount { get; private set; }
+		internal static int frameCount;
 		public static bool quit { get; internal set; }
 
 		/// <summary>Every live object of the scene, prefabs left out.</summary>
@@ -161,7 +161,7 @@ namespace UnityEngine
 
 		internal static void Destroy(Object obj, float t)
 		{
-			if (obj is object)
+			if (!(obj is null))
 				destroys.Add((obj, time + t));
 		}
 

@@ -37,7 +37,7 @@ namespace UnityEngine
 				return sharedMaterials;
 			}
 		}
-		public Material material { get => materials[0]; set => materials[0] = value; }
+		public Material material => materials[0];
 		public Bounds bounds => new Bounds(transform.position, size);
 	}
 
