@@ -71,23 +71,22 @@ namespace UnityEngine
 			Call(c, "Awake");
 		}
 
-		internal static object Call(Component c, string name, object arg = null)
+		internal static void Call(Component c, string name, object arg = null)
 		{
 			if (!(c is MonoBehaviour))
-				return null;
+				return;
 			var key = (c.GetType(), name);
 			if (!methods.TryGetValue(key, out var m))
 				methods[key] = m = c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m is null)
-				return null;
+				return;
 			try
 			{
-				return m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
+				m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
 			}
 			catch (TargetInvocationException e)
 			{
 				Console.Error.WriteLine($"exception in {c.GetType().Name}.{name}: {e.InnerException}");
-				return null;
 			}
 		}
 
@@ -197,7 +196,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static bool Live(Component c) => !c.dead && c.gameObject.inScene && c.gameObject.activeInHierarchy;
+		internal static bool Live(Component c) => !c.dead && c.gameObject.inScene && c.gameObject.activeInHierarchy;
 
 		static void Broadcast(string name)
 		{

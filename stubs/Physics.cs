@@ -61,7 +61,7 @@ namespace UnityEngine
 		{
 			var boxes = new List<BoxCollider>();
 			foreach (var c in Engine.components)
-				if (c is BoxCollider b && b.enabled && !b.dead && b.gameObject.inScene && b.gameObject.activeInHierarchy)
+				if (c is BoxCollider b && b.enabled && Engine.Live(b))
 					boxes.Add(b);
 			return boxes;
 		}
