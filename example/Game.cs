@@ -95,7 +95,7 @@ public class Game
 	/// <summary>A finger on each named object at its point on the HUD camera: Began, then Stationary, then Ended.</summary>
 	void Touch(string[] names, int frames)
 	{
-		var camera = GameObject.Find("HUD camara").GetComponent<Camera>();
+		var camera = GameObject.Find("HUD camara")?.GetComponent<Camera>();
 		var points = new List<Vector2>();
 		foreach (var name in names)
 		{

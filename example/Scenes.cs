@@ -57,7 +57,7 @@ public static class Scenes
 
 		var carSelection = ScreenPrefab<CarSelection>("CarSelection", "Red", "Green", "Blue", "Yellow", "Back", "SoundOn", "SoundOff");
 		var selection = carSelection.GetComponent<CarSelection>();
-		selection._goStage = CarStandPrefab();
+		selection._goStage = CarStandPrefab(ferrari);
 		selection.Colors = new[] { red, blue, green, yellow };
 		selection._goSoundOn = carSelection.transform.Find("SoundOn").gameObject;
 		selection._goSoundOff = carSelection.transform.Find("SoundOff").gameObject;
@@ -217,10 +217,10 @@ public static class Scenes
 		return background;
 	}
 
-	static GameObject CarStandPrefab()
+	static GameObject CarStandPrefab(Material ferrari)
 	{
 		var stand = Engine.Prefab("CarStand");
-		Look(Child(Child(Child(stand, "Model"), "ShowCar"), "Body"), new Vector3(1.4f, 1, 3.6f), new Material { name = "ShowCar" });
+		Look(Child(Child(Child(stand, "Model"), "ShowCar"), "Body"), new Vector3(1.4f, 1, 3.6f), ferrari);
 		return stand;
 	}
 
