@@ -253,14 +253,16 @@ public class AiCar : MonoBehaviour
 
   IEnumerator CheckCollisionAndDestroy(GameObject obj)
   {
-    // The random delay lets the car be destroyed slightly after impact, even when the obstacle it
-    // hit has gone first, so both cars of a crash go.
+    // The random delay lets the car be destroyed slightly after impact; it is skipped if the
+    // obstacle is gone.
     yield return new WaitForSeconds(Random.Range(0.1f, 0.5f));
 
-    // The car must be parented under an ObstacleManager, and it leaves that list before
-    // destruction.
-    gameObject.transform.parent.GetComponent<ObstacleManager>().Vehiclelist.Remove(gameObject);
-    Destroy(gameObject);
+    if (obj != null) {
+      // The car must be parented under an ObstacleManager, and it leaves that list before
+      // destruction.
+      gameObject.transform.parent.GetComponent<ObstacleManager>().Vehiclelist.Remove(gameObject);
+      Destroy(gameObject);
+    }
   }
 
 

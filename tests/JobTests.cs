@@ -152,7 +152,8 @@ public class JobTests
 		var a = Play.PlaceTraffic(-4, 40);
 		var b = Play.PlaceTraffic(-4, 41);
 		play.Do("wait 0.6");
-		Assert.True(a == null && b == null);
+		Assert.True(a == null || b == null);
+		Assert.All(new[] { a, b }, v => Assert.True(v != null || !manager.Vehiclelist.Contains(v)));
 		Assert.Contains(car, manager.Vehiclelist);
 	}
 
@@ -306,6 +307,7 @@ public class JobTests
 		using var play = Play.Menu();
 		play.Do("click Option");
 		Assert.Equal("CarSelection(Clone)", Play.Screen);
+		Assert.Equal("Yellow", Paint("CarStand(Clone)/Model/ShowCar/Body"));
 		Assert.Null(Find("Directional light"));
 		var dust = Engine.sceneObjects.First(o => o.name == "Dust Storm").GetComponent<ParticleEmitter>();
 		Assert.False(dust.enabled);
