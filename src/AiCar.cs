@@ -178,7 +178,7 @@ public class AiCar : MonoBehaviour
       // Rear rays start behind the car, 1.3 half-widths to the left, then 2.6 to the right, so
       // both sit just outside the body.
       point = point - transform.right * FrontSrightSideDistace * 1.3f;
-      if (Physics.Raycast(point, Vector3.back, out hit, BackSensorLength)) {
+      if (Physics.Raycast(point, -transform.forward, out hit, BackSensorLength)) {
         Debug.Log("hit" + hit.transform.tag);
         if (hit.transform.tag == "Player") {
           flag++;
@@ -195,7 +195,7 @@ public class AiCar : MonoBehaviour
       }
 
       point = point + transform.right * FrontSrightSideDistace * 2.6f;
-      if (Physics.Raycast(point, Vector3.back, out hit, BackSensorLength)) {
+      if (Physics.Raycast(point, -transform.forward, out hit, BackSensorLength)) {
         Debug.Log("hit" + hit.transform.tag);
         if (hit.transform.tag == "Player") {
           flag++;

@@ -36,13 +36,14 @@ public class CarSelection : MonoBehaviour
 		Dirlight.SetActive(false);
 
 		Displaying();
+		selestion();
 
 		GameObject.Find("Dust Storm").GetComponent<ParticleEmitter>().enabled=false;
 		SetSound();
 		UnityInteractor.Send(eInteractionType.eHIDE_BANNER_AD, null);
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		if(mgStage!=null)
 		{

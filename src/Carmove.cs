@@ -496,8 +496,8 @@ public class Carmove : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Handles each touch on its own. Stationary touches re-raycast, so a finger that has slid off
-	/// a pedal releases it without an Ended event.
+	/// Handles each touch on its own. A finger that stays or lifts re-raycasts every finger still
+	/// down, so a pedal that no finger holds is released, even by a finger that slid off it.
 	/// </summary>
 	void TouchControl()
 	{
@@ -611,26 +611,29 @@ public class Carmove : MonoBehaviour
 				mglightOn = false;
 				BackMove = false;
 			}
-			else if(tch.phase == TouchPhase.Stationary)
+			if(tch.phase != TouchPhase.Began && tch.phase != TouchPhase.Moved)
 			{
 				var WhenAccPressed = false;
 				var WhenBrakePressed = false;
 				var WhenHornPressed = false;
-				RaycastHit Hit;
-				Ray ray = Guicamara.GetComponent<Camera> ().ScreenPointToRay (tch.position);
-				if(Physics.Raycast(ray, out Hit) && Hit.collider!=null)
+				foreach (Touch held in Input.touches)
 				{
-					if(Hit.collider.name == "accelator(Clone)"&& mbAccelarator ==true)
+					RaycastHit Hit;
+					Ray ray = Guicamara.GetComponent<Camera> ().ScreenPointToRay (held.position);
+					if(held.phase != TouchPhase.Ended && held.phase != TouchPhase.Canceled && Physics.Raycast(ray, out Hit) && Hit.collider!=null)
 					{
-						WhenAccPressed=true;
-					}	
-					else if(Hit.collider.name == "Brake(Clone)" && mbBrake==true)
-					{
-						WhenBrakePressed=true;
-					}
-					else if(Hit.collider.name == "Horn(Clone)")
-					{
-						WhenHornPressed=true;
+						if(Hit.collider.name == "accelator(Clone)"&& mbAccelarator ==true)
+						{
+							WhenAccPressed=true;
+						}	
+						else if(Hit.collider.name == "Brake(Clone)" && mbBrake==true)
+						{
+							WhenBrakePressed=true;
+						}
+						else if(Hit.collider.name == "Horn(Clone)")
+						{
+							WhenHornPressed=true;
+						}
 					}
 				}
 

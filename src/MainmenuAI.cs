@@ -19,4 +19,11 @@ public class MainmenuAI : MonoBehaviour
 		if(this.transform.position.z<-10.5f)
 			Destroy(this.gameObject);
 	}
+
+	void OnDestroy ()
+	{
+		// The materials read in Start are this car's own copies; they go with it.
+		foreach(Material mat in _goBody.GetComponent<Renderer>().materials)
+			Destroy(mat);
+	}
 }

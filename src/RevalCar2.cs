@@ -38,6 +38,16 @@ public class RevalCar2 : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        Vector3 pos = this.transform.position;                                      //this randomly creates vehicle from left or right side
+        // Random.Range(float, float) accepts reversed bounds, so x lands between 1.7 and 3.5, and
+        // half the time it is mirrored to the left side.
+        pos.x = Random.Range(3.5f, 1.7f);
+        if (Random.Range(0, 2) == 1)
+        {
+            pos.x *= -1.0f;
+        }
+
+        this.transform.position = pos;                                              // this makes the forword moment by increasing its speed
         ModeSlect = PlayerPrefs.GetInt("Mode");                                                         // this controlles the vehical based on the mode selected by the player
         // In mode 2, cars on the right half are turned 180 degrees to drive toward the player.
         if (ModeSlect == 2)
@@ -62,16 +72,6 @@ public class RevalCar2 : MonoBehaviour
         FrontSrightSideDistace = this.transform.GetComponent<Renderer>().bounds.size.x / 2;
         Speed = 20.0f;
         tempSpeed = Speed;
-        Vector3 pos = this.transform.position;                                      //this randomly creates vehicle from left or right side
-        // Random.Range(float, float) accepts reversed bounds, so x lands between 1.7 and 3.5, and
-        // half the time it is mirrored to the left side.
-        pos.x = Random.Range(3.5f, 1.7f);
-        if (Random.Range(0, 2) == 1)
-        {
-            pos.x *= -1.0f;
-        }
-
-        this.transform.position = pos;                                              // this makes the forword moment by increasing its speed
     }
     void Update()
     {

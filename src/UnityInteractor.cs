@@ -29,9 +29,10 @@ public class UnityInteractor : MonoBehaviour
     /// <param name="callBackFunc">Callback function to give call back.</param>
     public static void Send(eInteractionType reqType, string strId = null, string strValue = null, CallBackDel callBackFunc = null)
     {
-        // Each call overwrites the stored callback, so only the latest request's callback is kept,
-        // even when the request is then dropped.
-        mUnityInteractor.callBack = callBackFunc;
+        // A request with a callback replaces the stored one, even when the request is then dropped;
+        // one without keeps it for the reply still pending.
+        if (callBackFunc != null)
+            mUnityInteractor.callBack = callBackFunc;
         if (reqType == eInteractionType.eSHOW_FULL_SCREEN_AD ||
             reqType == eInteractionType.eSHOW_BANNER_BOTTOM_AD ||
             reqType == eInteractionType.eHIDE_BANNER_AD)

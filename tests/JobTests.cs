@@ -87,6 +87,18 @@ public class JobTests
 		Assert.Equal(10f, Play.Move._fCarSpeed);
 		Assert.Contains("sound: Brake", play.Do("touch accelator 2", "touch Brake 0.5", "wait 0.1"));
 		Assert.False(Play.Move.goBrakelight1.activeSelf);
+		float speed = Play.Move._fCarSpeed;
+		play.Do("touch accelator Horn 1");
+		Assert.True(Play.Move._fCarSpeed > speed + 9);
+		Vector3 pedal = Find("HUD camara").GetComponent<Camera>().WorldToScreenPoint(Find("accelator(Clone)").transform.position);
+		foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
+		{
+			Input.touches = new[] { new Touch { position = phase == TouchPhase.Began ? new Vector2(pedal.x, pedal.y) : new Vector2(0, 0), phase = phase } };
+			Engine.Frame();
+		}
+		speed = Play.Move._fCarSpeed;
+		play.Do("wait 0.5");
+		Assert.True(Play.Move._fCarSpeed < speed);
 		var wheel = Find("Player1(Clone)/WheelFL").transform;
 		Vector3 spin = wheel.localEulerAngles;
 		play.Do("tilt 0.5", "wait 1");
@@ -372,6 +384,7 @@ public class JobTests
 		string answer = null;
 		UnityInteractor.Send(eInteractionType.eSUBMIT_SCORE, "2", "75", s => answer = s);
 		Assert.EndsWith(Native + "4, 2, 75)\n", play.Output);
+		UnityInteractor.Send(eInteractionType.eSHOW_BANNER_BOTTOM_AD);
 		Find("UnityInteractor").SendMessage("CallBackReceiver", "ok");
 		Assert.Equal("ok", answer);
 	}
