@@ -27,7 +27,7 @@ public class AdjustSizeandPositionUI : MonoBehaviour
         // device standard screen in which UI is prepered. 
         mvDefaultRatio = 1.3334f;
         // current screen resolution ratio for calculating UI devicee resolution.
-        mvCurrentScreenRatio = (float)Screen.width / (float)Screen.height;
+        mvCurrentScreenRatio = (float)Screen.width / Screen.height;
         // resolution factor which refference by every UI sprite for adjust their scale and position if necessary.
         mfResolutionFactor = mvCurrentScreenRatio / mvDefaultRatio;
         

@@ -31,7 +31,6 @@ public class CarSelection : MonoBehaviour
 	{
 		this.gameObject.GetComponent<Canvas>().worldCamera=GameObject.Find("HUD camara").GetComponent<Camera>();	
 		CarClr=PlayerPrefs.GetInt("CarClr");
-		int Otions=	PlayerPrefs.GetInt("Sound");
 		Dirlight=GameObject.Find("Directional light");
 		Dirlight.SetActive(false);
 
@@ -77,7 +76,7 @@ public class CarSelection : MonoBehaviour
 
 	void Displaying()					//Instantiates the prefab
 	{
-		mgStage=(GameObject)Instantiate(_goStage);
+		mgStage=Instantiate(_goStage);
 		if(mgStage!=null)
 		{
 			_Ferrari=GameObject.Find("CarStand(Clone)/Model/ShowCar/Body");				//This  findes the particular gameobject 
@@ -136,7 +135,7 @@ public class CarSelection : MonoBehaviour
 		}
 		else if(_ButtonName == "SoundOff")
 		{
-			PlayerPrefs.SetInt("Sound",0x0);
+			PlayerPrefs.SetInt("Sound",0);
 			SetSound();
 		}
 	}

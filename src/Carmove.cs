@@ -113,10 +113,8 @@ public class Carmove : MonoBehaviour
 			mfNearMissTime=0f;
 			miNearMissScore=0;
 		}
-		Vector3 posLeft = transform.position;
 		// Distance is raw world z divided by 1000, and the HUD shows it in km.
-		Distance = posLeft.z;
-		Distance = Distance / 1000;
+		Distance = transform.position.z / 1000;
 		if(!Camera.main.GetComponent<CamarFollowing>().mbPause){
 			// Only the z component is scaled by speed, so x and y keep the full 20-unit heading.
 			// At _fCarSpeed 80, z is forward.z*20; at the starting 10, it is forward.z*2.5.
@@ -227,7 +225,6 @@ public class Carmove : MonoBehaviour
 
 	void PlayerACClerocontrol ()
 	{
-		Vector3 temAngle = Vector3.zero;
 		// Tighter tilt range when slow: limit 4 below 20 units/s, 8 above.
 		if (GetComponent<Rigidbody>().velocity.magnitude < 20f) {
 			_SteeringLimit = 4f;
@@ -319,8 +316,6 @@ public class Carmove : MonoBehaviour
 					if (HighScore < CurrentScore) {
 						HighScore = CurrentScore;
 						PlayerPrefs.SetInt ("HighScore"+PlayerPrefs.GetInt ("Mode"), HighScore);
-					} else {
-						HighScore = HighScore;
 					}
 					destroyControl ();
 					UIHandler.ShowScreen ("GameOver");
@@ -350,8 +345,6 @@ public class Carmove : MonoBehaviour
 					if (HighScore < CurrentScore) {
 						HighScore = CurrentScore;
 						PlayerPrefs.SetInt ("HighScore"+PlayerPrefs.GetInt ("Mode"), HighScore);
-					} else {
-						HighScore = HighScore;
 					}
 					destroyControl ();
 					StartCoroutine (OnGameOver ());
@@ -377,8 +370,6 @@ public class Carmove : MonoBehaviour
 				if (HighScore < CurrentScore) {
 					HighScore = CurrentScore;
 					PlayerPrefs.SetInt ("HighScore"+PlayerPrefs.GetInt ("Mode"), HighScore);
-				} else {
-					HighScore = HighScore;
 				}
 				destroyControl ();
 				UIHandler.ShowScreen ("GameOver");
@@ -474,7 +465,7 @@ public class Carmove : MonoBehaviour
 				miNearMissScore +=100;
 			}
 			Score +=miNearMissScore;
-			GameObject _MSScore = Instantiate(_goNearMiss) as GameObject;
+			GameObject _MSScore = Instantiate(_goNearMiss);
 			_MSScore.GetComponent<TextMesh>().text = "+"+miNearMissScore;
 		}
 		else if(PlayerPrefs.GetInt("Mode")==1)
@@ -676,9 +667,9 @@ public class Carmove : MonoBehaviour
 	/// </summary>
 	public void COntrollGameobj()
 	{
-		mgoBrake = Instantiate(_goBrake) as GameObject;
-		mgoAccelarator = Instantiate(_goAccelarator) as GameObject;
-		mgoHorn= Instantiate(_goHorn) as GameObject;
+		mgoBrake = Instantiate(_goBrake);
+		mgoAccelarator = Instantiate(_goAccelarator);
+		mgoHorn= Instantiate(_goHorn);
 		mgoHorn.GetComponent<Renderer> ().material.mainTexture = Texture1;
 	}
 	/// <summary>

@@ -12,12 +12,12 @@ public class GameManager : MonoBehaviour
 		// Capped at 30 fps. Per-frame steps such as braking are tuned to this rate.
 		Application.targetFrameRate = 30;
 		// The sound handler is created once and outlives loading and unloading of gameplay.
-		mgoSoundHandler = Instantiate (_goSoundHandler) as GameObject;
+		mgoSoundHandler = Instantiate (_goSoundHandler);
 	}
 
 	public void LoadGame ()
 	{
-		mgoGamplayHandler = Instantiate (_goGameplayHandler) as GameObject;
+		mgoGamplayHandler = Instantiate (_goGameplayHandler);
 	}
 
 	public void UnloadGame ()

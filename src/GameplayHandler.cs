@@ -32,19 +32,19 @@ public class GameplayHandler : MonoBehaviour {
 
 	void LoadPlayer()
 	{
-		mgoCar = Instantiate(_goCar) as GameObject;
+		mgoCar = Instantiate(_goCar);
 		mgoCar.GetComponent<Carmove>().COntrollGameobj();
 	}
 	void PathCreation()
 	{
-		mgoPathGenarator =  Instantiate (_goPathGenarator) as GameObject;
+		mgoPathGenarator =  Instantiate (_goPathGenarator);
 		mgoPathGenarator.GetComponent<Pathcreation> ()._goCar = mgoCar;
 		mgoPathGenarator.GetComponent<Pathcreation> ().LoadRoad ();
 		Camera.main.GetComponent<CamarFollowing> ()._goCar = mgoCar;
 	}
 	void ObstacleCreation ()
 	{
-		mgoObstaclemanager = Instantiate (_goObstacleManager) as GameObject;
+		mgoObstaclemanager = Instantiate (_goObstacleManager);
 		mgoObstaclemanager.GetComponent<ObstacleManager> ()._goCar = mgoCar;
 	}
 

@@ -37,8 +37,7 @@ int timer;
 	{
 
 		Vector3 _pos=new Vector3(0,0,40);
-		GameObject Vehicle=null;
-		Vehicle=Instantiate(Obstacles[Random.Range(0,Obstacles.Length)]) as GameObject;
+		GameObject Vehicle=Instantiate(Obstacles[Random.Range(0,Obstacles.Length)]);
 		_pos.y=-2.2f+ Vehicle.transform.GetComponent<Renderer>().bounds.size.y/2;
 		// The integer overload of Random.Range gives x of -1, 0, 1 or 2.
 		_pos.x=Random.Range(-1,3);

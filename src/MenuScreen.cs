@@ -10,7 +10,7 @@ public class MenuScreen : MonoBehaviour {
 	void Start()
 	{		
 		this.gameObject.GetComponent<Canvas>().worldCamera=GameObject.Find("HUD camara").GetComponent<Camera>();	
-		mgoMenuBg=(GameObject)Instantiate(_goMenuBg);
+		mgoMenuBg=Instantiate(_goMenuBg);
 
 		// Defaults are written only on the first launch: sound on, colour code 4, and RateCount at
 		// 3 so the first rate popup comes after two game overs.

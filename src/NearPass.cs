@@ -35,7 +35,7 @@ public class NearPass : MonoBehaviour {
 			SoundHandler.Instance.PlayNearMissSound ();
 			Vector3 targetpos = transform.position;
 			ColposX = other.gameObject.transform.position.x;
-			GameObject Spark = Instantiate (_goSpark) as GameObject;
+			GameObject Spark = Instantiate (_goSpark);
 			Destroy (Spark, 1f);
 			// The spark is placed 1 unit to the side of the obstacle.
 			if(ColposX>targetpos.x)

@@ -55,7 +55,6 @@ public class ObstacleManager : MonoBehaviour
             {
                 GenaratingObstacle();               //Genrate the vehical Infront of the vehicle
                 fPreDist = Currentpos;
-                Diffpos = 0.0f;
             }
 
             for (int i = 0; i < Vehiclelist.Count; i++)
@@ -126,7 +125,6 @@ public class ObstacleManager : MonoBehaviour
 
         for (int i = 0; i < Vehiclelist.Count; i++)
         {
-            GameObject TempVeh = Vehiclelist[i];
             // The flag only takes effect on the next spawn, so the list can exceed the cap by one.
             if (Vehiclelist.Count > miObstacleMaxCount)
             {

@@ -67,11 +67,11 @@ public class Pathcreation : MonoBehaviour
     /// </summary>
     public void LoadRoad()  //Str instantiating the road
     {
-        mgoGround1 = (GameObject)Instantiate(_goGround1);
+        mgoGround1 = Instantiate(_goGround1);
         mgoGround1.transform.position = new Vector3(0, -2.40961f, 95.98772f);          //Refers to orgin of the road z+100
         mgoGround1.transform.parent = this.gameObject.transform;
 
-        mgoGround2 = (GameObject)Instantiate(_goGround2);
+        mgoGround2 = Instantiate(_goGround2);
         mgoGround2.transform.position = new Vector3(0, -2.40961f, 294.3894f);
         mgoGround2.transform.parent = this.gameObject.transform;
     }
