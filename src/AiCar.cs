@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class AiCar : MonoBehaviour
 {
 
-  private float SensorLenth = 5f, SensorStartPoint, FrontSrightSideDistace;
+  private float SensorLenth = 5f, SensorStartPoint, FrontSideDistance;
   private float frontSensorsAngle = 30, SidewaySensorlength=5, BackSensorLength =20;
   private float Speed, tempSpeed, LeftSidelength, RightSidelenght;
   private float YboundSize;
@@ -44,7 +44,7 @@ public class AiCar : MonoBehaviour
     mbRight = false;
     // Half the mesh depth and width place the front sensors at the nose and at each front corner.
     SensorStartPoint = GetComponent<Renderer>().bounds.size.z / 2;
-    FrontSrightSideDistace = GetComponent<Renderer>().bounds.size.x / 2;
+    FrontSideDistance = GetComponent<Renderer>().bounds.size.x / 2;
     // The integer overload of Random.Range gives a whole speed from 10 to 19; tempSpeed keeps it
     // as the ceiling for recovery.
     Speed = Random.Range(10, 20);
@@ -75,7 +75,7 @@ public class AiCar : MonoBehaviour
     Vector3 point = transform.position;
     RaycastHit hit;
     Vector3 left = Quaternion.AngleAxis(-frontSensorsAngle, transform.up) * transform.forward;
-    Vector3 rightt = Quaternion.AngleAxis(frontSensorsAngle, transform.up) * transform.forward;
+    Vector3 right = Quaternion.AngleAxis(frontSensorsAngle, transform.up) * transform.forward;
     avoidSenstivity = 0;
     point = point + transform.forward * SensorStartPoint;
 
@@ -100,7 +100,7 @@ public class AiCar : MonoBehaviour
     }
 
     // Moves the ray origin from the nose to the right front corner.
-    point = point + transform.right * FrontSrightSideDistace;
+    point = point + transform.right * FrontSideDistance;
     if (Physics.Raycast(point, transform.forward, out hit, SensorLenth)) {
       if (hit.transform.tag != null) {
         flag++;
@@ -113,7 +113,7 @@ public class AiCar : MonoBehaviour
       } else if (Speed < tempSpeed) {
         Speed += 0.5f * Time.deltaTime;
       }
-    } else if (Physics.Raycast(point, rightt, out hit, (SensorLenth / 5) * 2)) {
+    } else if (Physics.Raycast(point, right, out hit, (SensorLenth / 5) * 2)) {
       if (hit.transform.tag != null) {
         avoidSenstivity = avoidSenstivity - 0.1f;
         flag++;
@@ -124,7 +124,7 @@ public class AiCar : MonoBehaviour
     // The origin is rebuilt from the car position to reach the left front corner.
     point = transform.position;
     point = point + transform.forward * SensorStartPoint;
-    point = point - transform.right * FrontSrightSideDistace;
+    point = point - transform.right * FrontSideDistance;
     if (Physics.Raycast(point, transform.forward, out hit, SensorLenth)) {
       if (hit.transform.tag != null) {
         flag++;
@@ -177,7 +177,7 @@ public class AiCar : MonoBehaviour
       point = point - transform.forward * SensorStartPoint;
       // Rear rays start behind the car, 1.3 half-widths to the left, then 2.6 to the right, so
       // both sit just outside the body.
-      point = point - transform.right * FrontSrightSideDistace * 1.3f;
+      point = point - transform.right * FrontSideDistance * 1.3f;
       if (Physics.Raycast(point, -transform.forward, out hit, BackSensorLength)) {
         Debug.Log("hit" + hit.transform.tag);
         if (hit.transform.tag == "Player") {
@@ -194,7 +194,7 @@ public class AiCar : MonoBehaviour
         mbLeft = false;
       }
 
-      point = point + transform.right * FrontSrightSideDistace * 2.6f;
+      point = point + transform.right * FrontSideDistance * 2.6f;
       if (Physics.Raycast(point, -transform.forward, out hit, BackSensorLength)) {
         Debug.Log("hit" + hit.transform.tag);
         if (hit.transform.tag == "Player") {
@@ -212,11 +212,11 @@ public class AiCar : MonoBehaviour
     }
 
     if (flag != 0) {
-      SetMOve(avoidSenstivity);
+      SetMove(avoidSenstivity);
     }
   }
 
-  void SetMOve(float val)
+  void SetMove(float val)
   {
     // Steering is a lateral translate of at most a few hundredths of a unit per frame.
     float delVal = val * 0.09f;

@@ -5,7 +5,7 @@ public class CamarFollowing : MonoBehaviour
 {
 
   public GameObject _goCar;
-  Vector3 StartPOs;
+  Vector3 StartPos;
 
   public bool mbPause;
 
@@ -14,8 +14,8 @@ public class CamarFollowing : MonoBehaviour
   {
     Input.multiTouchEnabled = true;
     // The camera starts at a fixed point behind the start line.
-    StartPOs = new Vector3(0, 4, -9.5f);
-    this.transform.position = StartPOs;
+    StartPos = new Vector3(0, 4, -9.5f);
+    this.transform.position = StartPos;
   }
 
   // Update is called once per frame

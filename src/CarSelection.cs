@@ -35,7 +35,7 @@ public class CarSelection : MonoBehaviour
 		Dirlight.SetActive(false);
 
 		Displaying();
-		selestion();
+		ColorSelection();
 
 		GameObject.Find("Dust Storm").GetComponent<ParticleEmitter>().enabled=false;
 		SetSound();
@@ -97,33 +97,33 @@ public class CarSelection : MonoBehaviour
 		{
 			CarClr=1;
 			PlayerPrefs.SetInt("CarClr",CarClr);					//this PlayerRef is used store the value to mobile players database where the data wont be deleted even closing the other sessions.
-			selestion();
+			ColorSelection();
 		}
 
 		else if(_ButtonName == "Green")
 		{
 			CarClr=2;
 			PlayerPrefs.SetInt("CarClr",CarClr);
-			selestion();
+			ColorSelection();
 		}
 
 		else if(_ButtonName == "Blue")
 		{
 			CarClr=3;
 			PlayerPrefs.SetInt("CarClr",CarClr);	
-			selestion();
+			ColorSelection();
 		}
 
 		else if(_ButtonName == "Yellow")
 		{
 			CarClr=4;
 			PlayerPrefs.SetInt("CarClr",CarClr);
-			selestion();
+			ColorSelection();
 		}
 
 		else if(_ButtonName == "Back")
 		{
-			SoundHandler.Instance.PlayButtoSound();
+			SoundHandler.Instance.PlayButtonSound();
 			UIHandler.ShowScreen("MenuScreen"); 
 			Destroy(mgStage);
 		}
@@ -146,7 +146,7 @@ public class CarSelection : MonoBehaviour
 		Dirlight.SetActive(true);
 	}
 
-	void selestion()												//changing of the car texture based on the corNum(cOLOR nUM) to the player providingthemthe freedom.
+	void ColorSelection()												//changing of the car texture based on CarClr (the colour number) to the player providingthemthe freedom.
 	{
 		// The colour codes do not follow the array order: 2 (Green) uses Colors[2] and 3 (Blue)
 		// uses Colors[1]. MenuCarmanager uses the same mapping, so keep the two in step.
@@ -181,7 +181,7 @@ public class CarSelection : MonoBehaviour
 		}
 		else
 		{
-		SoundHandler.Instance.PLayBackGroundSound();
+		SoundHandler.Instance.PlayBackGroundSound();
 		_goSoundOn.SetActive(false);
 		_goSoundOff.SetActive(true);
 		}

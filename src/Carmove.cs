@@ -66,7 +66,7 @@ public class Carmove : MonoBehaviour
 	private int miNearMissScore = 0;
 	private int CurrentScore = 0;
 	int i = 0;
-	float DisplaYspeed=0;
+	float DisplaySpeed=0;
 
 	int Val = 0;
 	float currentSteerAngel = 0f;
@@ -122,7 +122,7 @@ public class Carmove : MonoBehaviour
 			vel.z = vel.z*_fCarSpeed/80;
 			transform.GetComponent<Rigidbody>().velocity = vel;
 			SetPlayerMove ();
-			PlayerACClerocontrol ();
+			PlayerAccelerometerControl ();
 			BrakelightFunction ();
 		}else{
 			GetComponent<Rigidbody>().velocity =Vector3.zero;
@@ -131,9 +131,9 @@ public class Carmove : MonoBehaviour
 			TouchControl ();
 		}
 		// Distance score only accrues above 50 on the HUD, that is _fCarSpeed over 25.
-		// DisplaYspeed is refreshed only in ScoreDisplay, so this test uses the previous frame's
+		// DisplaySpeed is refreshed only in ScoreDisplay, so this test uses the previous frame's
 		// value.
-		if(DisplaYspeed>50f)
+		if(DisplaySpeed>50f)
 		{
 			ScoreAddition ();
 		}
@@ -147,7 +147,7 @@ public class Carmove : MonoBehaviour
 
 
 	/// <summary>
-	/// Needs COntrollGameobj to have run first, because the pedal instances are only created there.
+	/// Needs ControlGameobj to have run first, because the pedal instances are only created there.
 	/// </summary>
 	public void SetAcceleratorButton (bool val)
 	{
@@ -223,7 +223,7 @@ public class Carmove : MonoBehaviour
 		}
 	}
 
-	void PlayerACClerocontrol ()
+	void PlayerAccelerometerControl ()
 	{
 		// Tighter tilt range when slow: limit 4 below 20 units/s, 8 above.
 		if (GetComponent<Rigidbody>().velocity.magnitude < 20f) {
@@ -284,8 +284,8 @@ public class Carmove : MonoBehaviour
 
 	void ScoreDisplay(){
 		// The HUD speed is double the internal speed, so the 150 cap reads as 300 km/h.
-		DisplaYspeed = _fCarSpeed * 2;
-		_SpeedText.text = " "+(int)DisplaYspeed + " km/h";
+		DisplaySpeed = _fCarSpeed * 2;
+		_SpeedText.text = " "+(int)DisplaySpeed + " km/h";
 		_DistanceText.text  = "  " + Distance.ToString("0.0")+" km";
 		_ScoreText.text=" "+(int)Score;
 	}
@@ -393,22 +393,22 @@ public class Carmove : MonoBehaviour
 	/// the pointer is.
 	/// </summary>
 	void SpeedControl () {
-		RaycastHit Htit;
+		RaycastHit Hit;
 		Ray ray = Guicamara.GetComponent<Camera> ().ScreenPointToRay (Input.mousePosition);
-		if (Input.GetMouseButtonDown(0) &&Physics.Raycast(ray, out Htit))
+		if (Input.GetMouseButtonDown(0) &&Physics.Raycast(ray, out Hit))
 		{
-			if(Htit.collider.name == "accelator(Clone)"&& mbAccelarator==false)
+			if(Hit.collider.name == "accelator(Clone)"&& mbAccelarator==false)
 			{
 				mbAccelarator = true;
 				mgoAccelarator.transform.eulerAngles=new Vector3 (30f,0f,0f);
 
 			}	
-			else if(Htit.collider.name == "Brake(Clone)" && mbBrake==false)
+			else if(Hit.collider.name == "Brake(Clone)" && mbBrake==false)
 			{
 				mbBrake=true;
 				mgoBrake.transform.eulerAngles = new Vector3 (30f,0f,0f);
 			}
-			else if (Htit.collider.name == "Horn(Clone)")
+			else if (Hit.collider.name == "Horn(Clone)")
 			{
 				SoundHandler.Instance.PlayHornSound ();
 				mgoHorn.GetComponent<Renderer> ().material.mainTexture = Texture2;
@@ -425,17 +425,17 @@ public class Carmove : MonoBehaviour
 			mbAccelarator = false; 
 			mbBrake = false;
 
-			if (Physics.Raycast(ray, out Htit))
+			if (Physics.Raycast(ray, out Hit))
 			{
-				if(Htit.collider.name == "accelator(Clone)")
+				if(Hit.collider.name == "accelator(Clone)")
 				{
 					mgoAccelarator.transform.eulerAngles = new Vector3(0f,0f,0f);
 				}	
-				else if(Htit.collider.name == "Brake(Clone)")
+				else if(Hit.collider.name == "Brake(Clone)")
 				{
 					mgoBrake.transform.eulerAngles = new Vector3(0f,0f,0f);
 				}
-				else if(Htit.collider.name == "Horn(Clone)")
+				else if(Hit.collider.name == "Horn(Clone)")
 				{
 					mgoHorn.GetComponent<Renderer> ().material.mainTexture = Texture1;
 				}
@@ -665,7 +665,7 @@ public class Carmove : MonoBehaviour
 	/// Creates the pedal and horn instances. Must run before SetAcceleratorButton or any touch
 	/// handling that touches mgo* objects.
 	/// </summary>
-	public void COntrollGameobj()
+	public void ControlGameobj()
 	{
 		mgoBrake = Instantiate(_goBrake);
 		mgoAccelarator = Instantiate(_goAccelarator);

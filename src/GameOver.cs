@@ -43,7 +43,7 @@ public void OnButtonClick(GameObject goButton)
 	string _ButtonName=goButton.name;
 	if(_ButtonName == "Playagain")
 	{
-		SoundHandler.Instance.PlayButtoSound();	
+		SoundHandler.Instance.PlayButtonSound();	
 		// Unpausing and resetting the camera must come before reloading, or the new run would
 		// start frozen.
 		if(Camera.main.GetComponent<CamarFollowing>().mbPause)
@@ -58,7 +58,7 @@ public void OnButtonClick(GameObject goButton)
 
 	else if(_ButtonName == "Mainmenu")
 	{
-		SoundHandler.Instance.PlayButtoSound();
+		SoundHandler.Instance.PlayButtonSound();
 		
 		Camera.main.transform.position=new Vector3(0,4,-9.5f);
 		mgoGamemanager.GetComponent<GameManager>().UnloadGame();

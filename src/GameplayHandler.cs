@@ -33,7 +33,7 @@ public class GameplayHandler : MonoBehaviour {
 	void LoadPlayer()
 	{
 		mgoCar = Instantiate(_goCar);
-		mgoCar.GetComponent<Carmove>().COntrollGameobj();
+		mgoCar.GetComponent<Carmove>().ControlGameobj();
 	}
 	void PathCreation()
 	{

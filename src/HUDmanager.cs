@@ -12,7 +12,7 @@ public class HUDmanager : MonoBehaviour
 
 	void Start()
 	{	this.gameObject.GetComponent<Canvas>().worldCamera=GameObject.Find("HUD camara").GetComponent<Camera>();	
-		SoundHandler.Instance.PLayBackGroundSound();
+		SoundHandler.Instance.PlayBackGroundSound();
 		StartCoroutine(SetText());
 
 		UnityInteractor.Send(eInteractionType.eSHOW_BANNER_BOTTOM_AD, null);

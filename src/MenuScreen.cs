@@ -33,7 +33,7 @@ public class MenuScreen : MonoBehaviour {
 
 		if(_ButtonName == "Mode1")
 		{
-			SoundHandler.Instance.PlayButtoSound();
+			SoundHandler.Instance.PlayButtonSound();
 			PlayerPrefs.SetInt("Mode",1);
 
 
@@ -52,7 +52,7 @@ public class MenuScreen : MonoBehaviour {
 
 		else if(_ButtonName == "Mode2")
 		{
-			SoundHandler.Instance.PlayButtoSound();
+			SoundHandler.Instance.PlayButtonSound();
 			PlayerPrefs.SetInt("Mode",2);
 
 
@@ -68,19 +68,19 @@ public class MenuScreen : MonoBehaviour {
 
 		else if(_ButtonName == "Option")
 		{
-			SoundHandler.Instance.PlayButtoSound();
+			SoundHandler.Instance.PlayButtonSound();
 			UIHandler.ShowScreen("CarSelection");
 		}
 
 		else if(_ButtonName == "LeaderBoard")
 		{
-			SoundHandler.Instance.PlayButtoSound();
+			SoundHandler.Instance.PlayButtonSound();
 			UnityInteractor.Send(eInteractionType.eSHOW_SCORE, null);      
 		}
 		
 		else if(_ButtonName == "MoreGames")
 		{
-			SoundHandler.Instance.PlayButtoSound();
+			SoundHandler.Instance.PlayButtonSound();
 			UnityInteractor.Send(eInteractionType.eMORE_GAMES, null);      
 		}
 	}	

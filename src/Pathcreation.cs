@@ -31,7 +31,7 @@ public class Pathcreation : MonoBehaviour
     /// </summary>
     bool mbIsGround1;
 
-    int MOdeselector;
+    int ModeSelector;
 
     int Timer;
 
@@ -39,7 +39,7 @@ public class Pathcreation : MonoBehaviour
 
     void Start()
     {
-        MOdeselector = PlayerPrefs.GetInt("Mode");
+        ModeSelector = PlayerPrefs.GetInt("Mode");
         Divider1 = GameObject.Find("PathGenarator(Clone)/Road1(Clone)/Divider");
         Divider2 = GameObject.Find("PathGenarator(Clone)/Road2(Clone)/Divider");
 
@@ -48,7 +48,7 @@ public class Pathcreation : MonoBehaviour
 
         // Mode 2 shows the road dividers on both pieces; any other mode hides them. The Find paths
         // depend on LoadRoad clones existing under these names first.
-        if (MOdeselector == 2)
+        if (ModeSelector == 2)
         {                                   // based on the mode selecting the divider certain road wis will del;
             Divider1.SetActive(true);
             Divider2.SetActive(true);

@@ -40,7 +40,7 @@ public class Pause : MonoBehaviour
 
         if (strName == "Home")
         {
-            SoundHandler.Instance.PlayButtoSound();
+            SoundHandler.Instance.PlayButtonSound();
             // Resets the camera to the menu view position before leaving gameplay.
             Camera.main.transform.position = new Vector3(0,4,-9.5f);
             mgoGamemanager.GetComponent<GameManager>().UnloadGame();
@@ -49,14 +49,14 @@ public class Pause : MonoBehaviour
 
         if (strName == "Option")
         {
-            SoundHandler.Instance.PlayButtoSound();
+            SoundHandler.Instance.PlayButtonSound();
             Camera.main.transform.position = new Vector3(0, 4, -9.5f);
             UIHandler.ShowScreen("CarSelection");
         }
 
         if (strName == "Continue")
         {
-            SoundHandler.Instance.PlayButtoSound();
+            SoundHandler.Instance.PlayButtonSound();
             // Resumes through the camera's pause toggle rather than setting mbPause directly.
             Camera.main.GetComponent<CamarFollowing>().OnpauseButtonClick();
             UIHandler.ShowScreen("HUDmanager");

@@ -19,7 +19,7 @@ public class RevalCar2 : MonoBehaviour
     private float BackSensorLength = 20.0f;
 
     float SensorStartPoint = 0.0f;
-    float FrontSrightSideDistace;
+    float FrontSideDistance;
     float Speed;
     float tempSpeed;
 
@@ -69,7 +69,7 @@ public class RevalCar2 : MonoBehaviour
         // Half the length and half the width, used to start the front sensors at the bumper and at
         // its corners.
         SensorStartPoint = this.transform.GetComponent<Renderer>().bounds.size.z / 2;
-        FrontSrightSideDistace = this.transform.GetComponent<Renderer>().bounds.size.x / 2;
+        FrontSideDistance = this.transform.GetComponent<Renderer>().bounds.size.x / 2;
         Speed = 20.0f;
         tempSpeed = Speed;
     }
@@ -138,7 +138,7 @@ public class RevalCar2 : MonoBehaviour
             }
         }
 
-        pos += this.transform.right * FrontSrightSideDistace;
+        pos += this.transform.right * FrontSideDistance;
         if (Physics.Raycast(pos, this.transform.forward, out hit, SensorLenth))     // ray on front-Right
         {
             if (hit.transform.tag != null)
@@ -165,7 +165,7 @@ public class RevalCar2 : MonoBehaviour
         // Reset the origin so the left sensor mirrors the right one from the bumper centre.
         pos = this.transform.position;
         pos += this.transform.forward * SensorStartPoint;
-        pos -= this.transform.right * FrontSrightSideDistace;
+        pos -= this.transform.right * FrontSideDistance;
         if (Physics.Raycast(pos, this.transform.forward, out hit, SensorLenth))   // ray on front-Left
         {
             if (hit.transform.tag != null)
@@ -231,11 +231,11 @@ public class RevalCar2 : MonoBehaviour
         }
         if (flag != 0)
         {
-            SetMOve(avoidSenstivity);
+            SetMove(avoidSenstivity);
         }
     }
 
-    void SetMOve(float val)     //this moves the vehical towards right or left
+    void SetMove(float val)     //this moves the vehical towards right or left
     {
         // Each frame moves the car 0.09 per unit of sensitivity along its local x, e.g. -1.0 moves
         // it 0.09 to its left.

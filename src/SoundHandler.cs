@@ -44,7 +44,7 @@ public class SoundHandler : MonoBehaviour
     /// <summary>
     /// This is use for enable current or whole background sound.
     /// </summary>
-    public void PLayBackGroundSound()
+    public void PlayBackGroundSound()
     {
         // Sound is on only when the "Sound" pref is exactly 1; an unset pref reads 0, so sound is
         // off by default.
@@ -65,7 +65,7 @@ public class SoundHandler : MonoBehaviour
     /// </summary>
     public void MenuBackGround()
     {
-        // Unlike PLayBackGroundSound, nothing is stopped when sound is off.
+        // Unlike PlayBackGroundSound, nothing is stopped when sound is off.
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
             Camera.main.GetComponent<AudioSource>().clip = _AudMenuBGsound;
@@ -116,7 +116,7 @@ public class SoundHandler : MonoBehaviour
     /// <summary>
     /// Play button sound in whole game.
     /// </summary>
-    public void PlayButtoSound()
+    public void PlayButtonSound()
     {
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
